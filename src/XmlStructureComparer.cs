@@ -86,11 +86,10 @@ namespace TestUtility
                 }
             }
 
-            // Descendants() returns all nested levels, not only the direct children. A deep node
-            // is therefore compared again under each ancestor. OrderBy is stable, so elements with
-            // the same name keep their document order.
-            var node1Descendants = node1.Descendants().OrderBy(n => n.Name.ToString()).ToList();
-            var node2Descendants = node2.Descendants().OrderBy(n => n.Name.ToString()).ToList();
+            // Elements() returns only the direct children; each child compares its own children in
+            // turn. OrderBy is stable, so elements with the same name keep their document order.
+            var node1Descendants = node1.Elements().OrderBy(n => n.Name.ToString()).ToList();
+            var node2Descendants = node2.Elements().OrderBy(n => n.Name.ToString()).ToList();
 
             if (node1Descendants.Count != node2Descendants.Count)
             {

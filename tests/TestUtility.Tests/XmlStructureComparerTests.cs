@@ -18,6 +18,14 @@ namespace TestUtility.Tests
         }
 
         [Fact]
+        public void ChildrenArePairedUnderTheirOwnParent()
+        {
+            const string xml = "<r><a><x>1</x></a><b><x>2</x></b></r>";
+            Assert.True(_comparer.XmlStructuresAreEqual(xml, "<r><b><x>2</x></b><a><x>1</x></a></r>"));
+            Assert.False(_comparer.XmlStructuresAreEqual(xml, "<r><b><x>1</x></b><a><x>2</x></a></r>"));
+        }
+
+        [Fact]
         public void EmptyOrUnparsableInput()
         {
             Assert.True(_comparer.XmlStructuresAreEqual(null, ""));
