@@ -55,8 +55,15 @@ namespace TestUtility
 
             public int GetHashCode(List<T> obj)
             {
-                // The hash is the list's reference hash, not one built from its elements.
-                return obj.GetHashCode();
+                // The hash is built from the elements through the element comparer, so lists that
+                // Equals calls equal hash alike.
+                Int32 hash = 17;
+                foreach (T element in obj)
+                {
+                    hash = hash * 31 + _elementComparer.GetHashCode(element);
+                }
+
+                return hash;
             }
         }
     }

@@ -21,6 +21,14 @@ namespace TestUtility.Tests
         }
 
         [Fact]
+        public void EqualListsHashAlike()
+        {
+            var comparer = new Comparers.GenericListComparer<int>(EqualityComparer<int>.Default);
+            var set = new HashSet<List<int>>(comparer) { new List<int> { 1, 2 }, new List<int> { 1, 2 } };
+            Assert.Single(set);
+        }
+
+        [Fact]
         public void NullListsEqualOnlyEachOther()
         {
             Assert.True(_comparer.Equals((List<string>)null, null));
