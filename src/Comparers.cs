@@ -56,11 +56,11 @@ namespace TestUtility
             public int GetHashCode(List<T> obj)
             {
                 // The hash is built from the elements through the element comparer, so lists that
-                // Equals calls equal hash alike.
+                // Equals calls equal hash alike; a null element hashes as 0.
                 Int32 hash = 17;
                 foreach (T element in obj)
                 {
-                    hash = hash * 31 + _elementComparer.GetHashCode(element);
+                    hash = hash * 31 + (element == null ? 0 : _elementComparer.GetHashCode(element));
                 }
 
                 return hash;

@@ -26,6 +26,7 @@ namespace TestUtility.Tests
             var comparer = new Comparers.GenericListComparer<int>(EqualityComparer<int>.Default);
             var set = new HashSet<List<int>>(comparer) { new List<int> { 1, 2 }, new List<int> { 1, 2 } };
             Assert.Single(set);
+            Assert.Single(new HashSet<List<string>>(_comparer) { new List<string> { null, "a" }, new List<string> { null, "A" } });
         }
 
         [Fact]
