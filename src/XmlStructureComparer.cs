@@ -88,17 +88,17 @@ namespace TestUtility
 
             // Elements() returns only the direct children; each child compares its own children in
             // turn. OrderBy is stable, so elements with the same name keep their document order.
-            var node1Descendants = node1.Elements().OrderBy(n => n.Name.ToString()).ToList();
-            var node2Descendants = node2.Elements().OrderBy(n => n.Name.ToString()).ToList();
+            var node1Children = node1.Elements().OrderBy(n => n.Name.ToString()).ToList();
+            var node2Children = node2.Elements().OrderBy(n => n.Name.ToString()).ToList();
 
-            if (node1Descendants.Count != node2Descendants.Count)
+            if (node1Children.Count != node2Children.Count)
             {
                 return false;
             }
 
-            for (int i = 0; i < node1Descendants.Count; i++)
+            for (int i = 0; i < node1Children.Count; i++)
             {
-                if (!XmlNodesAreEqual(node1Descendants[i], node2Descendants[i]))
+                if (!XmlNodesAreEqual(node1Children[i], node2Children[i]))
                 {
                     return false;
                 }
